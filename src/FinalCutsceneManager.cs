@@ -117,7 +117,7 @@ public class FinalCutsceneManager : MonoBehaviour
     /// </summary>
     private IEnumerator StartDying()
     {
-        MovementManagerFinalCutscene.instance.enableMovement = false;
+        MovementManager.instance.enableMovement = false;
         Debug.Log("Is now dying animation");
         ChangeFoodForThrash.instance.RemoveAnimators();
         SoundManager.instance.PlaySFX(HitSound, 0);
@@ -147,7 +147,7 @@ public class FinalCutsceneManager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         ChangeFoodForThrash.instance.ChangeFoodToThrash();
         yield return new WaitForSeconds(2);
-        MovementManagerFinalCutscene.instance.DyingAnimation();
+        MovementManager.instance.DyingAnimation();
         yield return ScreenFader.instance.FadeOut(4);
         // Runs as its own coroutine, so the closing text appears 1 s after the fade ends.
         StartCoroutine(FinalText());

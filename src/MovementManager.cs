@@ -149,6 +149,11 @@ public class MovementManager : MonoBehaviour
         transform.parent.gameObject.SetActive(true);
     }
 
+    public void DyingAnimation()
+    {
+        TurtleAnimator.SetTrigger("Dying");
+    }
+
     void OnDrawGizmos() {
         Gizmos.DrawSphere(transform.position, 0.5f);
     }
