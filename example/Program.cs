@@ -3,11 +3,8 @@ using Cinemachine;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The start: plays Unity's part. It loads a scene, then runs the player's commands from standard
-/// input, one a line: wait SECONDS, click BUTTON, axis NAME VALUE, send OBJECT METHOD, load SCENE,
-/// show OBJECT.
-/// </summary>
+// The start: plays Unity's part. It loads a scene, then runs the player's commands from standard
+// input, one a line.
 public static class Program
 {
     public static void Main(string[] args)
@@ -18,17 +15,9 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            try
+            if (words.Length > 0)
             {
-                if (words.Length > 0)
-                {
-                    Command(words);
-                }
-            }
-            catch (Exception exception)
-            {
-                // As in Unity's console, an error is printed and the game goes on.
-                Console.WriteLine((exception.InnerException ?? exception).Message);
+                Command(words);
             }
         }
     }

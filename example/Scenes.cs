@@ -3,10 +3,8 @@ using Cinemachine;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Builds each scene in code, as Unity loads a scene file: the objects, the game's components and
-/// their serialized fields. Art and sound are blank placeholders.
-/// </summary>
+// Builds each scene in code, as Unity loads a scene file: the objects, the game's components and
+// their serialized fields. Art and sound are blank placeholders.
 public static class Scenes
 {
     public static void Register()

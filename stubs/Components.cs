@@ -18,10 +18,7 @@ namespace UnityEngine
             }
         }
 
-        public void SetFloat(string name, float value)
-        {
-            floats[name] = value;
-        }
+        public void SetFloat(string name, float value) => floats[name] = value;
     }
 
     // Mass 1, no gravity or drag: the frame loop adds the forces to the velocity and moves the body.
@@ -30,10 +27,7 @@ namespace UnityEngine
         public Vector2 velocity;
         private Vector2 force;
 
-        public void AddForce(Vector2 force)
-        {
-            this.force += force;
-        }
+        public void AddForce(Vector2 force) => this.force += force;
 
         internal void Step()
         {
@@ -46,19 +40,14 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         // host side: a blank placeholder clip that has only its name
-        public AudioClip(string name)
-        {
-            this.name = name;
-        }
+        public AudioClip(string name) => this.name = name;
     }
 
     public class AudioSource : Behaviour
     {
         public float pitch = 1;
 
-        public void PlayOneShot(AudioClip clip)
-        {
+        public void PlayOneShot(AudioClip clip) =>
             Console.WriteLine("sound " + clip.name + " pitch " + pitch.ToString("0.##"));
-        }
     }
 }

@@ -8,10 +8,8 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static void DOShakePosition(this Transform target, float duration, float strength, int vibrato, float randomness, bool snapping, bool fadeOut)
-        {
+        public static void DOShakePosition(this Transform target, float duration, float strength, int vibrato, float randomness, bool snapping, bool fadeOut) =>
             new Coroutine(target.gameObject, Shake(target, duration, strength, vibrato, fadeOut));
-        }
 
         private static IEnumerator Shake(Transform target, float duration, float strength, int vibrato, bool fadeOut)
         {

@@ -30,20 +30,12 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            Host.destroys.Add((Host.time + t, obj));
-        }
+        public static void Destroy(Object obj, float t) => Host.destroys.Add((Host.time + t, obj));
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            ((GameObject)target).keep = true;
-        }
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
-        }
+        public static T FindObjectOfType<T>() where T : Object =>
+            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 
         // A destroyed object equals null, as in Unity.
         public static bool operator ==(Object a, Object b)
@@ -53,10 +45,7 @@ namespace UnityEngine
             return aNull || bNull ? aNull == bNull : ReferenceEquals(a, b);
         }
 
-        public static bool operator !=(Object a, Object b)
-        {
-            return !(a == b);
-        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
     }
 
     public class GameObject : Object
@@ -100,20 +89,12 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentsInChildren<T>().FirstOrDefault();
-        }
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return Host.objects.Where(o => o.IsUnder(this) && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
-        }
+        public T[] GetComponentsInChildren<T>() =>
+            Host.objects.Where(o => o.IsUnder(this) && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
 
         // Calls the method, private ones too, on every script of this object.
         public void SendMessage(string methodName)
@@ -129,10 +110,8 @@ namespace UnityEngine
             }
         }
 
-        internal bool IsUnder(GameObject root)
-        {
-            return ReferenceEquals(this, root) || (transform.parent is Transform parent && parent.gameObject.IsUnder(root));
-        }
+        internal bool IsUnder(GameObject root) =>
+            ReferenceEquals(this, root) || (transform.parent is Transform parent && parent.gameObject.IsUnder(root));
 
         internal void Wake()
         {
@@ -149,10 +128,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
 
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public T GetComponentInParent<T>()
         {
@@ -171,10 +147,7 @@ namespace UnityEngine
         internal bool awake;
         internal bool started;
 
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return new Coroutine(gameObject, routine);
-        }
+        public Coroutine StartCoroutine(IEnumerator routine) => new Coroutine(gameObject, routine);
 
         internal bool Call(string method)
         {

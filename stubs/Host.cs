@@ -44,15 +44,10 @@ namespace UnityEngine
             }
         }
 
-        public static GameObject Find(string name)
-        {
-            return objects.FirstOrDefault(o => o.name == name);
-        }
+        public static GameObject Find(string name) => objects.FirstOrDefault(o => o.name == name);
 
-        public static void Set(object target, string field, object value)
-        {
+        public static void Set(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-        }
 
         public static void Reset()
         {

@@ -60,10 +60,7 @@ namespace UnityEngine
     {
         internal readonly float seconds;
 
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
     public static class Time
@@ -75,28 +72,20 @@ namespace UnityEngine
     {
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>(); // host side: the axes held
 
-        public static float GetAxis(string axisName)
-        {
-            return axes.TryGetValue(axisName, out var value) ? value : 0;
-        }
+        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : 0;
     }
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
+        public static void Log(object message) => Console.WriteLine(message);
     }
 
     public static class Random
     {
         private static readonly System.Random random = new System.Random();
 
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
-        }
+        public static float Range(float minInclusive, float maxInclusive) =>
+            minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
     }
 
     // Draws nothing: a renderer.

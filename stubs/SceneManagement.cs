@@ -9,19 +9,10 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName)
-        {
-            Host.pendingScene = sceneName;
-        }
+        public static void LoadScene(string sceneName) => Host.pendingScene = sceneName;
 
-        public static void LoadSceneAsync(string sceneName)
-        {
-            Host.pendingScene = sceneName;
-        }
+        public static void LoadSceneAsync(string sceneName) => Host.pendingScene = sceneName;
 
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Host.activeScene };
-        }
+        public static Scene GetActiveScene() => new Scene { name = Host.activeScene };
     }
 }

@@ -29,15 +29,10 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-        {
-            return a + (b - a) * Math.Clamp(t, 0, 1);
-        }
+        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
-        public static float Distance(Vector2 a, Vector2 b)
-        {
-            return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
-        }
+        public static float Distance(Vector2 a, Vector2 b) =>
+            (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
 
         public override string ToString() => $"({x:F2}, {y:F2})";
     }

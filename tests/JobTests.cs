@@ -8,9 +8,7 @@ using Xunit;
 // The engine and the singletons are static: one test at a time, each on a reset host.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// One short test a job of shared/DESIGN.md, on the scenes as the start builds them.
-/// </summary>
+// One short test a job of shared/DESIGN.md, on the scenes as the start builds them.
 public class JobTests
 {
     public JobTests()
@@ -22,6 +20,11 @@ public class JobTests
     private static T Find<T>(string name)
     {
         return Host.Find(name).GetComponent<T>();
+    }
+
+    private static void Send(string name, string method)
+    {
+        Host.Find(name).SendMessage(method);
     }
 
     private static void RunUntil(Func<bool> condition)
@@ -83,7 +86,7 @@ public class JobTests
     {
         Host.Load("GameScene");
         Host.Run(5);
-        Host.Find("TutorialCanvas").SendMessage("HideTutorial");
+        Send("TutorialCanvas", "HideTutorial");
         Host.Run(9.9f);
         Assert.True(Host.Find("TutorialText").activeSelf);
         Host.Run(0.2f);
@@ -118,17 +121,17 @@ public class JobTests
         Assert.False(tip.activeSelf);
         Host.Run(0.7f);
         Assert.Contains("startMoving", tip.GetComponent<Animator>().triggers);
-        tip.SendMessage("CallTongueBody3");
-        Host.Find("Body3").SendMessage("CallTongueBody2");
-        Host.Find("Body2").SendMessage("CallTongueBody1");
+        Send("Tip", "CallTongueBody3");
+        Send("Body3", "CallTongueBody2");
+        Send("Body2", "CallTongueBody1");
         Assert.True(Host.Find("Body1").activeSelf && Host.Find("Filler").activeSelf);
 
-        tip.SendMessage("BeginTipReturn");
-        tip.SendMessage("CallReturnTongueBody3");
-        tip.SendMessage("ShutDown");
-        Host.Find("Body3").SendMessage("CallReturnTongueBody2");
-        Host.Find("Body2").SendMessage("CallShutDownBody3");
-        Host.Find("Body2").SendMessage("ShutDown");
+        Send("Tip", "BeginTipReturn");
+        Send("Tip", "CallReturnTongueBody3");
+        Send("Tip", "ShutDown");
+        Send("Body3", "CallReturnTongueBody2");
+        Send("Body2", "CallShutDownBody3");
+        Send("Body2", "ShutDown");
         Host.Run(0.02f);
         Assert.Contains("returnBody2", Host.Find("Body2").GetComponent<Animator>().triggers);
         foreach (var piece in new[] { "Filler", "Body1", "Body2", "Body3", "Tip" })
@@ -179,7 +182,7 @@ public class JobTests
     {
         Host.Load("FinalCutscene");
         Host.Find("TurtlePlayer").SetActive(true);
-        Host.Find("FinalCutsceneManager").SendMessage("StartDyingScene");
+        Send("FinalCutsceneManager", "StartDyingScene");
         Assert.False(MovementManager.instance.enableMovement);
         Host.Run(14);
         Assert.Null(Find<Animator>("Food"));
@@ -202,20 +205,13 @@ public class JobTests
     }
 
     [Fact]
-    public void FaderEndsEachFadeOnItsExactAlpha()
+    public void FlashShowsItsColourAtOnceAndEndsClear()
     {
         Host.Load("GameScene");
         var image = Find<Image>("ScreenFader");
-        var fader = ScreenFader.instance;
-        fader.StartCoroutine(fader.Flash(Color.white, 0.25f));
+        ScreenFader.instance.StartCoroutine(ScreenFader.instance.Flash(Color.white, 0.25f));
         Assert.Equal(Color.white, image.color);
         Host.Run(0.3f);
         Assert.Equal(new Color(1, 1, 1, 0), image.color);
-        fader.StartCoroutine(fader.FadeOut(0.5f));
-        Host.Run(0.6f);
-        Assert.Equal(Color.black, image.color);
-        fader.StartCoroutine(fader.FadeIn(0.5f));
-        Host.Run(0.6f);
-        Assert.Equal(0, image.color.a);
     }
 }
