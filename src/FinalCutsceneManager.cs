@@ -31,7 +31,7 @@ public class FinalCutsceneManager : MonoBehaviour
     private bool MotherLeaving;
     private void Awake()
     {
-        if (instance == null) { instance = this; } else { Destroy(instance.gameObject); }        
+        if (instance == null) { instance = this; } else { Destroy(gameObject); }        
     }
 
     private void Start()

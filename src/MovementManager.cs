@@ -23,7 +23,7 @@ public class MovementManager : MonoBehaviour
         }
         else
         {
-            Destroy(instance.gameObject);
+            Destroy(gameObject);
             return;
         }
     }

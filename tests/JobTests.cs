@@ -98,6 +98,7 @@ public class JobTests
     {
         Host.Load("GameScene");
         Host.Run(5);
+        new GameObject("Copy").AddComponent<MovementManager>();
         var turtle = Find<MovementManager>("Turtle");
         var start = turtle.transform.position;
         Input.axes["Vertical"] = 0.1f;
@@ -182,6 +183,7 @@ public class JobTests
     {
         Host.Load("FinalCutscene");
         Host.Find("TurtlePlayer").SetActive(true);
+        new GameObject("Copy").AddComponent<FinalCutsceneManager>();
         Send("FinalCutsceneManager", "StartDyingScene");
         Assert.False(MovementManager.instance.enableMovement);
         Host.Run(14);
